@@ -322,7 +322,7 @@ public class CarControll : MonoBehaviour
 			return;
 		}
 		
-		if(gMain.GameState == GAME_STATE.gsGAME)
+		if(gMain.GameState == GameMain.GAME_STATE_INGAME)
 		{
 			saveVelocity = rigidbody.velocity;
 			saveAngularVelocity = rigidbody.angularVelocity;
@@ -346,7 +346,7 @@ public class CarControll : MonoBehaviour
 			return;
 		}
 			
-		if(gMain.GameState == GAME_STATE.gsGAME)
+		if(gMain.GameState == GameMain.GAME_STATE_INGAME)
 		{
 			bPause = false;
 
@@ -731,8 +731,8 @@ public class CarControll : MonoBehaviour
 	/// </summary>
 	public void OnTriggerStay(Collider other) 
 	{
-		if(other.name == "wall01" || other.name == "wall02" || 
-		   other.name == "wall03" || other.name == "wall04" ||
+		if(other.name == "Wall01" || other.name == "Wall02" || 
+		   other.name == "Wall03" || other.name == "Wall04" ||
 		   other.name == "Plane")
 		{			
 			MessageReceiver.SendMessage("TriggerStayCar", other,  SendMessageOptions.DontRequireReceiver);
@@ -759,8 +759,8 @@ public class CarControll : MonoBehaviour
 	
 	public void OnTriggerEnter(Collider other) 
 	{
-		if(other.name == "wall01" || other.name == "wall02" || 
-		   other.name == "wall03" || other.name == "wall04" ||
+		if(other.name == "Wall01" || other.name == "Wall02" || 
+		   other.name == "Wall03" || other.name == "Wall04" ||
 		   other.name == "Plane")
 		{			
 			MessageReceiver.SendMessage("TriggerEnterCar", other,  SendMessageOptions.DontRequireReceiver);
@@ -790,8 +790,8 @@ public class CarControll : MonoBehaviour
 		
 	void OnTriggerExit(Collider other)
 	{
-		if(other.name == "wall01" || other.name == "wall02" || 
-		   other.name == "wall03" || other.name == "wall04" ||
+		if(other.name == "Wall01" || other.name == "Wall02" || 
+		   other.name == "Wall03" || other.name == "Wall04" ||
 		   other.name == "Plane")
 		{			
 			MessageReceiver.SendMessage("TriggerExitCar", other,  SendMessageOptions.DontRequireReceiver);

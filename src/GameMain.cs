@@ -120,6 +120,21 @@ public class GameMain : MonoBehaviour
 
 	private static string TAG = "GameMainExt";
 
+	public const int GAME_STATE_SPLASH_SCREEN = 999;
+	public const int GAME_STATE_GARAGE = 0;
+	public const int GAME_STATE_INGAME = 1;
+	public const int GAME_STATE_MAIN_MENU = 2;
+	public const int GAME_STATE_OPTIONS = 3;
+	public const int GAME_STATE_COINSHOP = 4;
+	public const int GAME_STATE_LEVEL_SELECTOR = 5;
+	public const int GAME_STATE_PLAY_LEVEL_SELECTOR = 6;
+	public const int GAME_STATE_PLAY_LEVEL_BUY_NEW_TRACTOR = 7;
+	public const int GAME_STATE_PLAY_LEVEL_UNLOCK_ALL = 8;
+
+	public const int GAME_MODE_PLAY_LEVEL_SKILL_FULL = 0;
+	public const int GAME_MODE_PLAY_LEVEL_HAULAGE = 1;
+	public const int GAME_MODE_PLAY_LEVEL_PRACTICE = 2;
+
 	private void InitAmazonGameCircle()
 	{
 		GameCircle.init(false);
@@ -1922,6 +1937,7 @@ public class GameMain : MonoBehaviour
 			FlurryAndroid.logEvent(info, parameters);
 			
 			TSLogger.DEBUG("ONPauseEvent", info);
+			TSLogger.FlushLog();
 		if( pause && !bEndSessionCalled ){
 			FlurryAndroid.onEndSession();
 			bEndSessionCalled = true;
@@ -2102,12 +2118,28 @@ public class GameMain : MonoBehaviour
     {
 		TSLogger.DEBUG ( TAG, "GameMainExt::OnEnable()" );
 		OnEnableAmazon();
+		IABAndroidManager.billingSupportedEvent += billingSupportedEvent;
+		IABAndroidManager.purchaseSignatureVerifiedEvent += purchaseSignatureVerifiedEvent;
+		IABAndroidManager.purchaseSucceededEvent += purchaseSucceededEvent;
+		IABAndroidManager.purchaseCancelledEvent += purchaseCancelledEvent;
+		IABAndroidManager.purchaseRefundedEvent += purchaseRefundedEvent;
+		IABAndroidManager.purchaseFailedEvent += purchaseFailedEvent;
+		IABAndroidManager.transactionsRestoredEvent += transactionsRestoredEvent;
+		IABAndroidManager.transactionRestoreFailedEvent += transactionRestoreFailedEvent;
     }
 
 	void OnDisable()
     {
 		TSLogger.DEBUG ( TAG, "GameMainExt::OnDisable()" );
 		OnDisableAmazon();
+		IABAndroidManager.billingSupportedEvent -= billingSupportedEvent;
+		IABAndroidManager.purchaseSignatureVerifiedEvent -= purchaseSignatureVerifiedEvent;
+		IABAndroidManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		IABAndroidManager.purchaseCancelledEvent -= purchaseCancelledEvent;
+		IABAndroidManager.purchaseRefundedEvent -= purchaseRefundedEvent;
+		IABAndroidManager.purchaseFailedEvent -= purchaseFailedEvent;
+		IABAndroidManager.transactionsRestoredEvent -= transactionsRestoredEvent;
+		IABAndroidManager.transactionRestoreFailedEvent -= transactionRestoreFailedEvent;
     }
 	
 	public void AddTapJoyValueToDictionary(string key, string val)

@@ -473,6 +473,7 @@ public class GuiMain : MonoBehaviour {
 				gMain.Save();
 				gMain.WriteDebug("Quit","HomeButtonQuit");
 				FlurryAndroid.onEndSession();
+				TSLogger.FlushLog();
 				TSLogger.CloseLog();
 				Application.Quit();
 			}
@@ -1060,6 +1061,12 @@ public class GuiMain : MonoBehaviour {
 			Gui.normal.textColor=new Color32(238,251,66,255);
 			GUI.Label(new Rect(0,12*aspecty, 393*aspectx, 42*aspecty), szText);
 			GUI.EndGroup();
+			
+			if(!gMain.bFuelUnlimited && GUI.Button(new Rect(620*aspectx, 345*aspecty, 160*aspectx, 40*aspecty), "UNLIMITED FUEL", MenuGuiSkin2.customStyles[2]))
+			{
+				ButtonSound.PlayOneShot(ButtonSound.clip);
+				bShowNotEnoughtCoinFuel=true;
+			}
 		}
 	}
 	
@@ -1710,6 +1717,15 @@ public class GuiMain : MonoBehaviour {
 			        Gui.normal.textColor=new Color32(255,255,255,255);
 					GUI.Label(new Rect(110*aspectx,0, 471*aspectx, 56*aspecty), gMain.ModeDescriptor[gMain.GameMode]);
 				GUI.EndGroup();
+				
+				if(bShowAllUnlockButton && GUI.Button(new Rect(66*aspectx, 330*aspecty, 215*aspectx, 40*aspecty), "UNLOCK ALL", MenuGuiSkin2.customStyles[2]))
+				{
+					ButtonSound.PlayOneShot(ButtonSound.clip);
+					gMain.OldState=stateManager[stateIndex];
+					stateIndex++;
+					stateManager[stateIndex]=GameMain.GAME_STATE_PLAY_LEVEL_UNLOCK_ALL;
+					gMain.GameState=stateManager[stateIndex];
+				}
 			}
 			else
 			{

@@ -83,8 +83,7 @@ namespace AssemblyCSharp
 		private static void WriteLogEntry (string type, string tag, string message)
 		{
 			try {
-				// The hour uses 12-hour hh with no AM/PM marker, so 14:05 is logged as 02:05.
-				string logEntry = string.Format ("{0:yyyy.MM.dd hh:mm:ss}|{1}|{2}|{3}", DateTime.Now, type, tag, message);
+				string logEntry = string.Format ("{0:yyyy.MM.dd HH:mm:ss}|{1}|{2}|{3}", DateTime.Now, type, tag, message);
 				
 				mLogEntryList.Add (logEntry);
 			} catch {
