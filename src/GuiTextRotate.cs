@@ -11,9 +11,8 @@ public class GuiTextRotate : MonoBehaviour
 	void OnGUI ()
 	{
 		// The GUITexture's screen rect has its origin at the bottom left, GUI rects at the top left.
-		Rect inset = guiTexture.pixelInset;
-		Rect rect = new Rect (transform.position.x * Screen.width + inset.x,
-			Screen.height - (transform.position.y * Screen.height + inset.y) - inset.height, inset.width, inset.height);
+		Rect screen = guiTexture.GetScreenRect ();
+		Rect rect = new Rect (screen.x, Screen.height - screen.y - screen.height, screen.width, screen.height);
 		Vector2 pivot = new Vector2 (rect.x + rect.width / 2f, rect.y + rect.height / 2f);
 		
 		GUIUtility.RotateAroundPivot (angle, pivot);

@@ -75,18 +75,23 @@ namespace UnityEngine
 				b.started = true;
 				Send(b, "Start", null, false);
 			}
-			foreach( string phase in new string[] { "FixedUpdate", "Update", "LateUpdate" } )
-				foreach( MonoBehaviour b in Running(true) )
-					if( b.gameObject.active && b.enabled && !b.destroyed )
-						Send(b, phase, null, false);
+			Phase("FixedUpdate");
+			Phase("Update");
+			Phase("LateUpdate");
 			GUI.BeginPass();
-			foreach( MonoBehaviour b in Running(true) )
-				if( b.gameObject.active && b.enabled && !b.destroyed )
-					Send(b, "OnGUI", null, false);
+			Phase("OnGUI");
 			GUI.EndPass();
 			foreach( Object obj in pendingDestroy.ToArray() )
 				DestroyNow(obj);
 			pendingDestroy.Clear();
+		}
+
+		/// <summary>Calls method on the started scripts that are still active and enabled when their turn comes.</summary>
+		static void Phase(string method)
+		{
+			foreach( MonoBehaviour b in Running(true) )
+				if( b.gameObject.active && b.enabled && !b.destroyed )
+					Send(b, method, null, false);
 		}
 
 		static List<MonoBehaviour> Running(bool startedOnes)
