@@ -162,6 +162,9 @@ public static class Program
 		string extra = "";
 		if( go.audio )
 			extra += string.Format(" volume {0:0.##}{1}", go.audio.volume, go.audio.isPlaying ? " playing" : "");
+		WheelCollider wheel = go.GetComponent<WheelCollider>();
+		if( wheel )
+			extra += string.Format(" steer {0:0.##} motor {1:0.##} brake {2:0.##}", wheel.steerAngle, wheel.motorTorque, wheel.brakeTorque);
 		if( go.renderer )
 			extra += string.Format(" shader {0} detail {1}{2}", go.renderer.material.shader == null ? "-" : go.renderer.material.shader.name,
 				go.renderer.material.textures.ContainsKey("_Detail") ? go.renderer.material.textures["_Detail"] : null, go.renderer.enabled ? "" : " hidden");

@@ -49,6 +49,8 @@ public class MenuTests
 			Assert.Contains("image (354,321 67x8)", bar);
 			s.Run("click Back");
 			Assert.Equal(GameMain.GAME_STATE_MAIN_MENU, s.Game.GameState);
+			s.Run("click Play", "click Next", "click Next", "click OK");
+			Assert.Contains("steer 10", s.Run("tilt -0.4 0 0", "frames 30", "where WheelFL"));
 		}
 	}
 

@@ -14,13 +14,10 @@ public class PracticeTests
 			string hud = s.Run("click OK");
 			Assert.True(s.Game.bPracticeModeHelpDisplayed);
 			Assert.Contains("FarmcoinNum \"5,000\", MphourText \"0 km/h\"", hud);
-			CarControll car = GameObject.Find("Traktor01_join(Clone)").GetComponent<CarControll>();
-			s.Run("hold iranyitonyil_gas 5");
-			Assert.True(car.speedButtons > 0.4f);
-			s.Run("hold iranyitonyil_balra1 3");
-			Assert.True(car.FrontLeftWheel.steerAngle < 0f);
-			s.Run("axis Horizontal 1");
-			Assert.True(car.FrontLeftWheel.steerAngle > 20f);
+			Assert.Contains("steer 0 motor 25 brake 0", s.Run("hold iranyitonyil_gas 5", "where WheelBL"));
+			Assert.Contains("motor -25", s.Run("hold iranyitonyil_brake 5", "where WheelBL"));
+			Assert.Contains("steer -7.5", s.Run("hold iranyitonyil_balra1 3", "where WheelFL"));
+			Assert.Contains("steer 22.5", s.Run("axis Horizontal 1", "frames 10", "where WheelFL"));
 			s.Run("axis Horizontal 0");
 
 			Assert.Contains("ingame_connect1", s.Run("move TrJoin -30 1 32.5", "trigger stay Traktor01_join(Clone) vontato_utanfuto_01"));
