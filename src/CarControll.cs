@@ -297,12 +297,12 @@ public class CarControll : MonoBehaviour
 	
 	void CalculateSpeed()
 	{
-		// Example: 100 rpm with radius 0.5 gives 200, then 200*2*3.6*60/1000 = 86.4. The sign
+		// Example: 100 rpm with radius 0.5 gives 50, then 50*2*PI*60/1000 = 18.8 km/h. The sign
 		// follows wheel direction.
 		float RotationPerMinute = (BackLeftWheel.rpm + BackRightWheel.rpm)/2.0f;				
-		float WheelRotationPerSecond = RotationPerMinute / BackLeftWheel.radius;
+		float WheelRotationPerSecond = RotationPerMinute * BackLeftWheel.radius;
 		
-		speed = (WheelRotationPerSecond * 2 * 3.6f * 60) / 1000;
+		speed = (WheelRotationPerSecond * 2 * Mathf.PI * 60) / 1000;
 	}
 	
 	/// <summary>

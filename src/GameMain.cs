@@ -1053,11 +1053,12 @@ public class GameMain : MonoBehaviour
 		if( pcarSc && pcarSc.carObj )
 		{
 			int count = Input.touchCount;
+			if( count > 0 )
+				bGasPressed = false;
 			for(int i = 0; i < count; i++ )
 			{
 				Touch touch = Input.GetTouch(i);
 				
-				bGasPressed = false;
 				//check gas button
 				GameObject go = GameObject.Find("iranyitonyil_gas");
 				if( go )
@@ -1337,7 +1338,7 @@ public class GameMain : MonoBehaviour
 				}	
 				break;
 		case 1:
-				if( lastUnjoinedUt )
+				if( lastUnjoinedUt && pcarSc.carObj )
 				{
 					Vector3 unjoinedUt = lastUnjoinedUt.transform.position;
 					Vector3 unjoinedcarPos = new Vector3 (unjoinedUt.x, lastUnjoinedUt.transform.position.y, lastUnjoinedUt.transform.position.z);
@@ -1448,7 +1449,7 @@ public class GameMain : MonoBehaviour
 				}
 				break;
 		case 2: 
-				if( lastUnjoinedUt )
+				if( lastUnjoinedUt && pcarSc.carObj )
 				{
 					Vector3 unjoinedUt = lastUnjoinedUt.transform.position;
 					Vector3 unjoinedcarPos = new Vector3 (unjoinedUt.x, lastUnjoinedUt.transform.position.y, lastUnjoinedUt.transform.position.z);

@@ -464,7 +464,7 @@ public class GuiMain : MonoBehaviour {
 		
 		// Escape acts as the Back key. On the main menu it saves progress, closes the analytics
 		// session and the log, then quits. On any other screen it pops one entry off the
-		// navigation stack.
+		// navigation stack, if one lies below it.
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			if(gMain.GameState==GameMain.GAME_STATE_MAIN_MENU)
@@ -478,7 +478,7 @@ public class GuiMain : MonoBehaviour {
 				Application.Quit();
 			}
 			
-			else
+			else if(stateIndex>0)
 			{
 				// OldState keeps the screen being left, so GameMain can react to the transition.
 				gMain.OldState=stateManager[stateIndex];

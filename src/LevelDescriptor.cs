@@ -396,8 +396,8 @@ public class LevelDescriptor
 				act.potkocsi.SetActiveRecursively(true);
 				
 				act.potkocsi.transform.position = act.startLoc.transform.position;
-				act.potkocsi.transform.Translate(0f,1f,0f);
 				act.potkocsi.transform.rotation = act.startLoc.transform.rotation;
+				act.potkocsi.transform.Translate(0f,1f,0f);
 				act.potkocsi.rigidbody.isKinematic = false;
 				
 				if(act.sSzallitmany != "Water" && act.sSzallitmany != "Gas" && act.sSzallitmany != "Milk")  {
@@ -712,8 +712,8 @@ public class LevelDescriptor
 		if (act.startLoc && act.potkocsi)
 		{
 			act.potkocsi.transform.position = act.startLoc.transform.position;
-			act.potkocsi.transform.Translate(0f,1f,0f);
 			act.potkocsi.transform.rotation = act.startLoc.transform.rotation;
+			act.potkocsi.transform.Translate(0f,1f,0f);
 			act.potkocsi.SetActiveRecursively(false);
 		}
 		

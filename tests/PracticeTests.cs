@@ -35,6 +35,11 @@ public class PracticeTests
 			Assert.False(coin.enabled);
 			s.Run("frames 600");
 			Assert.True(coin.enabled);
+
+			GameObject.Find("WheelBL").GetComponent<WheelCollider>().rpm = 100;
+			GameObject.Find("WheelBR").GetComponent<WheelCollider>().rpm = 100;
+			Assert.Contains("MphourText \"18 km/h\"", s.Run("frames 2"));
+			Assert.Contains("\"Play\"", s.Run("tap ingame_pause1", "click MAIN MENU", "frames 2"));
 		}
 	}
 

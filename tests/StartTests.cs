@@ -9,7 +9,7 @@ public class StartTests
 	{
 		using( Session s = new Session() )
 		{
-			Assert.Contains("quaderiosplash_1024x1024", s.Run("frames 1"));
+			Assert.Contains("quaderiosplash_1024x1024", s.Run("frames 1", "key Escape"));
 			Assert.Equal(GameMain.GAME_STATE_SPLASH_SCREEN, s.Game.GameState);
 			string screen = s.Run("frames 209");
 			Assert.Equal(GameMain.GAME_STATE_MAIN_MENU, s.Game.GameState);
