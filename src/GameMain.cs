@@ -104,10 +104,10 @@ public class GameMain : MonoBehaviour
 	private bool IsGetBannerAdCalled;
 	public int CoinNum = 5000;
 	private int LastDestroyObject = -1;
-	public int OldState = 2;
-	public int GameState = 999;
+	public int OldState = GAME_STATE_MAIN_MENU;
+	public int GameState = GAME_STATE_SPLASH_SCREEN;
 	public int TempGameState = -1;
-	public int GameMode = 2;
+	public int GameMode = GAME_MODE_PLAY_LEVEL_PRACTICE;
 	public int LevelNumPerGameMode = 15;
 	public bool levelStart = true;
 	private bool bNewTurn = true;
@@ -579,7 +579,7 @@ public class GameMain : MonoBehaviour
 	}
 
 	public void	TriggerEnterCar(Collider other) {
-		if ( GameMode == 1 )
+		if ( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 		{
 			if( other.name == "Plane" )
 			{
@@ -609,7 +609,7 @@ public class GameMain : MonoBehaviour
 	}
 	
 	public void	TriggerExitCar(Collider other) {
-		if ( GameMode == 1 )
+		if ( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 		{
 			if( other.name == "Plane" )
 			{
@@ -653,7 +653,7 @@ public class GameMain : MonoBehaviour
 	}
 	public void	TriggerEnterUT(Collider other) {
 		print ("[GameMain TriggerEnterUT] "+other.name);
-		if ( GameMode == 1 )
+		if ( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 		{
 			if( other.name == "Plane" )
 			{
@@ -682,7 +682,7 @@ public class GameMain : MonoBehaviour
 		}
 	}
 	public void	TriggerExitUT(Collider other) {
-		if ( GameMode == 1 )
+		if ( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 		{
 			if( other.name == "Plane" )
 			{
@@ -766,7 +766,7 @@ public class GameMain : MonoBehaviour
 		TempGameState = GameState;
 		
 		switch (GameState) {
-		case 999:
+		case GAME_STATE_SPLASH_SCREEN:
 			SplashScreens.SetActiveRecursively(true);
 			IngameGuiHaulage.SetActiveRecursively(false);
 			IngameGuiPractice.SetActiveRecursively(false);
@@ -785,7 +785,7 @@ public class GameMain : MonoBehaviour
 			enableBanner = false; 
 			splashTime = 0.0f;
 			break;
-		case 0:
+		case GAME_STATE_GARAGE:
 			TargetArrow.SetActiveRecursively(false);
 			SplashScreens.SetActiveRecursively(false);
 			IngameGuiHaulage.SetActiveRecursively(false);
@@ -804,7 +804,7 @@ public class GameMain : MonoBehaviour
 			enableBanner = true; 
 			ChangeBgTexture();
 			break;
-		case 2:
+		case GAME_STATE_MAIN_MENU:
 			TargetArrow.SetActiveRecursively(false);
 			SplashScreens.SetActiveRecursively(false);
 			IngameGuiHaulage.SetActiveRecursively(false);
@@ -824,7 +824,7 @@ public class GameMain : MonoBehaviour
 			ChangeBgTexture();
 			Save();
 			break;
-		case 3:
+		case GAME_STATE_OPTIONS:
 			TargetArrow.SetActiveRecursively(false);
 			SplashScreens.SetActiveRecursively(false);
 			IngameGuiHaulage.SetActiveRecursively(false);
@@ -843,7 +843,7 @@ public class GameMain : MonoBehaviour
 			enableBanner = true; 
 			ChangeBgTexture();
 			break;
-		case 4:
+		case GAME_STATE_COINSHOP:
 			TargetArrow.SetActiveRecursively(false);
 			SplashScreens.SetActiveRecursively(false);
 			IngameGuiHaulage.SetActiveRecursively(false);
@@ -863,8 +863,8 @@ public class GameMain : MonoBehaviour
 			ChangeBgTexture();
 			FlurryAndroid.logEvent("coinshop_screen");
 			break;
-		case 5:
-		case 6:
+		case GAME_STATE_LEVEL_SELECTOR:
+		case GAME_STATE_PLAY_LEVEL_SELECTOR:
 			TargetArrow.SetActiveRecursively(false);
 			SplashScreens.SetActiveRecursively(false);
 			IngameGuiHaulage.SetActiveRecursively(false);
@@ -883,7 +883,7 @@ public class GameMain : MonoBehaviour
 			enableBanner = true; 
 			ChangeBgTexture();
 			break;
-		case 7:
+		case GAME_STATE_PLAY_LEVEL_BUY_NEW_TRACTOR:
 			TargetArrow.SetActiveRecursively(false);
 			SplashScreens.SetActiveRecursively(false);
 			IngameGuiHaulage.SetActiveRecursively(false);
@@ -903,7 +903,7 @@ public class GameMain : MonoBehaviour
 			ChangeBgTexture();
 			break;
 
-		case 8:
+		case GAME_STATE_PLAY_LEVEL_UNLOCK_ALL:
 			TargetArrow.SetActiveRecursively(false);
 			SplashScreens.SetActiveRecursively(false);
 			IngameGuiHaulage.SetActiveRecursively(false);
@@ -923,7 +923,7 @@ public class GameMain : MonoBehaviour
 			ChangeBgTexture();
 			break;
 
-		case 1:
+		case GAME_STATE_INGAME:
 			SplashScreens.SetActiveRecursively(false);
 			IngameGuiHaulage.SetActiveRecursively(false);
 			IngameGuiPractice.SetActiveRecursively(false);
@@ -938,7 +938,7 @@ public class GameMain : MonoBehaviour
 			Garage.SetActiveRecursively(false);
 			PlayScreenGui.SetActiveRecursively(false);
 			PlayScreen01Gui.SetActiveRecursively(false);
-			if ( GameMode == 1 ) {
+			if ( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE ) {
 				enableBanner = false; 
 				TargetArrow.SetActiveRecursively(true);
 			}
@@ -959,7 +959,7 @@ public class GameMain : MonoBehaviour
 	//ChengeBackgrounTexture
 	public void ChangeBgTexture()
 	{
-		if( GameState == 0 || GameState == 3 || GameState == 4 || GameState == 5 || GameState == 6 || GameState == 7 )
+		if( GameState == GAME_STATE_GARAGE || GameState == GAME_STATE_OPTIONS || GameState == GAME_STATE_COINSHOP || GameState == GAME_STATE_LEVEL_SELECTOR || GameState == GAME_STATE_PLAY_LEVEL_SELECTOR || GameState == GAME_STATE_PLAY_LEVEL_BUY_NEW_TRACTOR )
 		{
 			GameObject bgr = GameObject.Find("bckgrnd_garage");
 			if( bgr )
@@ -968,7 +968,7 @@ public class GameMain : MonoBehaviour
 				tex.pixelInset = new Rect( -Screen.width/2, -Screen.height/2, Screen.width, Screen.height );
 			}
 		}
-		if( GameState == 2 )
+		if( GameState == GAME_STATE_MAIN_MENU )
 		{
 			GameObject bgr = GameObject.Find("bckgrnd_mainmenu");
 			if( bgr )
@@ -983,7 +983,7 @@ public class GameMain : MonoBehaviour
 	{
 
 		bIngameMenuActive = show;
-		if( GameMode == 1 )	
+		if( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )	
 		{
 			IngameGui = IngameGuiHaulage;
 		}
@@ -993,12 +993,12 @@ public class GameMain : MonoBehaviour
 		
 		IngameGui.SetActiveRecursively(show);
 		if ( bEnableAccelerator ) {
-			if( GameMode == 2 )
+			if( GameMode == GAME_MODE_PLAY_LEVEL_PRACTICE )
 			{
 				LeftButtonPractice.SetActiveRecursively(false);
 				RightButtonPractice.SetActiveRecursively(false);
 			}
-			if( GameMode == 1 )
+			if( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 			{
 				LeftButtonDelivery.SetActiveRecursively(false);
 				RightButtonDelivery.SetActiveRecursively(false);
@@ -1012,7 +1012,7 @@ public class GameMain : MonoBehaviour
 			bPause = true;
 			this.bEnableTimer = false;
 		}else{
-			if( GameMode != 1 ){
+			if( GameMode != GAME_MODE_PLAY_LEVEL_HAULAGE ){
 				HelpButton.SetActiveRecursively(false);
 			}else{
 				HelpButton.SetActiveRecursively(true);
@@ -1021,7 +1021,7 @@ public class GameMain : MonoBehaviour
 					button.SetActiveRecursively(false);
 				}
 			}
-			if( GameMode == 1 )
+			if( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 			{
 				CargoUnJoinerButton.SetActiveRecursively(bCargoJoined);
 			}else{
@@ -1194,7 +1194,7 @@ public class GameMain : MonoBehaviour
 	
 	public void EnterGarage()
 	{
-		GameState = 0;
+		GameState = GAME_STATE_GARAGE;
 	}
 
 	void	Start () {
@@ -1331,13 +1331,13 @@ public class GameMain : MonoBehaviour
 	{
 		switch( GameMode)
 		{
-		case 0:
+		case GAME_MODE_PLAY_LEVEL_SKILL_FULL:
 				if( bIngameMenuActive )
 				{
 					HandleTouch();
 				}	
 				break;
-		case 1:
+		case GAME_MODE_PLAY_LEVEL_HAULAGE:
 				if( lastUnjoinedUt && pcarSc.carObj )
 				{
 					Vector3 unjoinedUt = lastUnjoinedUt.transform.position;
@@ -1448,7 +1448,7 @@ public class GameMain : MonoBehaviour
 					LevelHaulage[CurrentHaulageLevel].NexTurnNoInit( this );
 				}
 				break;
-		case 2: 
+		case GAME_MODE_PLAY_LEVEL_PRACTICE: 
 				if( lastUnjoinedUt && pcarSc.carObj )
 				{
 					Vector3 unjoinedUt = lastUnjoinedUt.transform.position;
@@ -1483,8 +1483,8 @@ public class GameMain : MonoBehaviour
 			DeleteScenarioObjects();
 			DeletePlayerCar();
 			
-			OldState = 0;
-			GameState = 2;
+			OldState = GAME_STATE_GARAGE;
+			GameState = GAME_STATE_MAIN_MENU;
 			bGoMainMenu = false;
 		}
 	}
@@ -1527,16 +1527,16 @@ public class GameMain : MonoBehaviour
 		
 		switch( GameState )
 		{
-		case 999:
+		case GAME_STATE_SPLASH_SCREEN:
 			splashTime += Time.deltaTime;
 			break;
 			
-		case 0:
+		case GAME_STATE_GARAGE:
 			//For Garage Screen
 		
 		
 			break;
-		case 1:
+		case GAME_STATE_INGAME:
 			CarControll car = pcarSc.carObj.GetComponent<CarControll>();
 			if( car )
 			{
@@ -1552,17 +1552,17 @@ public class GameMain : MonoBehaviour
 		
 		switch( GameMode )
 		{
-			case 0:
+			case GAME_MODE_PLAY_LEVEL_SKILL_FULL:
 
 				break;
-			case 1:
+			case GAME_MODE_PLAY_LEVEL_HAULAGE:
 				FlashTargetRect();
 				if( bEnableTimer )
 				{
 					restSeconds += Time.deltaTime;
 				}
 				break;
-			case 2:
+			case GAME_MODE_PLAY_LEVEL_PRACTICE:
 				
 				break;
 		}		
@@ -1647,12 +1647,12 @@ public class GameMain : MonoBehaviour
 				GameObject go = (GameObject)GameObject.Instantiate(Resources.Load("prefabs/"+item.utanfuto, typeof(GameObject)),  uPos, uRot);
 				go.transform.parent = playerob.transform;
 				
-				if(GameMode == 1)
+				if(GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE)
 				{
 					LevelHaulage[this.CurrentHaulageLevel].CheckCargo(this);
 					lastUnjoinedUt = LevelHaulage[this.CurrentHaulageLevel].UnJoin(uPos, uRot, go);
 				}
-				if(GameMode == 2)
+				if(GameMode == GAME_MODE_PLAY_LEVEL_PRACTICE)
 				{
 					go.rigidbody.isKinematic = true;
 					lastUnjoinedUt = (GameObject)go;				
@@ -1670,7 +1670,7 @@ public class GameMain : MonoBehaviour
 				
 				bCargoJoined = false;
 				
-				if( GameMode == 1 )
+				if( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 				{
 					CargoUnJoinerButton.SetActiveRecursively(false);
 				}else{
@@ -1690,7 +1690,7 @@ public class GameMain : MonoBehaviour
 	public	void	Restart() {
 		if( pcarSc == null )
 		{
-			if( GameMode == 2 )
+			if( GameMode == GAME_MODE_PLAY_LEVEL_PRACTICE )
 			{
 				SetInitialStateTheUt();
 			}
@@ -1725,7 +1725,7 @@ public class GameMain : MonoBehaviour
 			bJoined = false;
 		}
 		
-		if( GameMode == 2 )
+		if( GameMode == GAME_MODE_PLAY_LEVEL_PRACTICE )
 		{
 			SetInitialStateTheUt();
 			
@@ -1733,7 +1733,7 @@ public class GameMain : MonoBehaviour
 			bCargoJoined = false;
 		}
 
-		if( GameMode == 1 )
+		if( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 		{
 			CargoUnJoinerButton.SetActiveRecursively(false);
 			bCargoJoined = false;
@@ -1821,7 +1821,7 @@ public class GameMain : MonoBehaviour
 						hj.connectedBody = go.rigidbody;
 					}
 					LevelDescriptor hlevel;
-					if(GameMode == 1 )
+					if(GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 					{
 						LevelHaulage[this.CurrentHaulageLevel].EnableChecker(true);
 						LevelHaulage[this.CurrentHaulageLevel].SetStartLocRed();
@@ -1839,7 +1839,7 @@ public class GameMain : MonoBehaviour
 					
 					GameObject.Destroy(world);
 					
-					if( GameMode == 1)
+					if( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE)
 					{
 						CargoUnJoinerButton.SetActiveRecursively(true);
 					}else{
@@ -1858,7 +1858,7 @@ public class GameMain : MonoBehaviour
 	}
 	
 	bool	CheckTargetFinished() {
-		if( GameMode == 1 )
+		if( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 		{
 			if( !bCargoJoined )
 				return false;
@@ -1903,30 +1903,30 @@ public class GameMain : MonoBehaviour
 		string	strGameState = string.Empty;
 		switch (GameState)
 		{
-		case 999:
+		case GAME_STATE_SPLASH_SCREEN:
 			strGameState = "NOT YET STARTED";
 			break;
-		case 0:
+		case GAME_STATE_GARAGE:
 			strGameState = "GARAGE";
 			break;
-		case 2:
+		case GAME_STATE_MAIN_MENU:
 			strGameState = "MAIN MENU";
 			break;
-		case 3:
+		case GAME_STATE_OPTIONS:
 			strGameState = "OPTIONS";
 			break;
-		case 4:
+		case GAME_STATE_COINSHOP:
 			strGameState = "COINSHOP";
 			break;
-		case 6:
+		case GAME_STATE_PLAY_LEVEL_SELECTOR:
 			strGameState = "LEVEL SELECTOR DELIVERY";
 			break;
-		case 1:
-			if ( GameMode == 1 )
+		case GAME_STATE_INGAME:
+			if ( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 			{
 				strGameState = "IN GAME PRACTICE";
 			}
-			if( GameMode == 2 )
+			if( GameMode == GAME_MODE_PLAY_LEVEL_PRACTICE )
 			{
 				strGameState = "IN GAME DELIVERY";
 			}
@@ -1952,7 +1952,7 @@ public class GameMain : MonoBehaviour
 	
 	public void DeleteScenarioObjects()
 	{
-		if( GameMode == 1 )
+		if( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE )
 		{
 			Scenario scen = LevelHaulage[this.CurrentHaulageLevel].Scenarios[LevelHaulage[this.CurrentHaulageLevel].currentScenario];
 			LevelHaulage[this.CurrentHaulageLevel].SetInitialState( LevelHaulage[this.CurrentHaulageLevel].currentScenario );
@@ -1990,7 +1990,7 @@ public class GameMain : MonoBehaviour
 		Restart();
 		
 		//restart logic
-		if( GameMode == 1 ){
+		if( GameMode == GAME_MODE_PLAY_LEVEL_HAULAGE ){
 			DeleteScenarioObjects();
 			LevelHaulage[this.CurrentHaulageLevel].RestartLevel( this );
 		}

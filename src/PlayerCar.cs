@@ -164,9 +164,9 @@ public class PlayerCar : MonoBehaviour
 
 	
 		switch (gMain.GameState) {
-			case 0 :
+			case GameMain.GAME_STATE_GARAGE :
 		break;
-			case 1 :
+			case GameMain.GAME_STATE_INGAME :
 				if (carObj) {
 					CarControll cc = carObj.GetComponent<CarControll> ();
 				
