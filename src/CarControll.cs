@@ -122,7 +122,7 @@ public class CarControll : MonoBehaviour
 		
 		// A 1/60 s interval over the kernel width, e.g. width 0.5 gives about 0.033. The seed is
 		// the current reading, so smoothing does not start from zero.
-		LowPassFilterFactor = AccelerometerUpdateInterval / (float)gMain.LowPassKernelWidthInSeconds;
+		LowPassFilterFactor = AccelerometerUpdateInterval / gMain.LowPassKernelWidthInSeconds;
 		lowPassValue = Input.acceleration;
 	}
 	
@@ -194,12 +194,12 @@ public class CarControll : MonoBehaviour
 		else
 		{
 			// Uses 1 minus the kernel width, e.g. 0.8 gives (1/60)/0.2 ≈ 0.083.
-			LowPassFilterFactor = AccelerometerUpdateInterval / (float)(1.0f - gMain.LowPassKernelWidthInSeconds);
+			LowPassFilterFactor = AccelerometerUpdateInterval / (1.0f - gMain.LowPassKernelWidthInSeconds);
 			Vector3 Accelerator = LowPassFilterAccelerometer();
 			
 			// Tilt steering is not clamped to ±1 here, unlike button steering.
-			steerButtons = -(float)gMain.dDeviceOrientetion*(float)Accelerator.x;					
-			gMain.AcceleratorValue = (float)steerButtons;
+			steerButtons = -gMain.dDeviceOrientetion*Accelerator.x;					
+			gMain.AcceleratorValue = steerButtons;
 		}
 		
 		// Keyboard path. Input against the current wheel direction applies full brakeTorque, so

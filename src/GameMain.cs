@@ -1655,7 +1655,7 @@ public class GameMain : MonoBehaviour
 				if(GameMode == GAME_MODE_PLAY_LEVEL_PRACTICE)
 				{
 					go.rigidbody.isKinematic = true;
-					lastUnjoinedUt = (GameObject)go;				
+					lastUnjoinedUt = go;				
 				}
 				
 				GameObject.Destroy(destroyableUt);

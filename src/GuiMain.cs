@@ -347,7 +347,7 @@ public class GuiMain : MonoBehaviour {
                     guiText1.text=szöveg;
 	                // Remaining level time rounded up to whole seconds and shown as h:m:s. For
 	                // example, 3725 s gives 01:02:05.
-	                int intValue=System.Convert.ToInt32(Mathf.CeilToInt((float)gMain.restSeconds));
+	                int intValue=Mathf.CeilToInt((float)gMain.restSeconds);
 	                int sec=intValue%60;
 	                int min=(intValue/60)%60;
 	                int hour=((intValue/60)/60)%60;
@@ -373,7 +373,7 @@ public class GuiMain : MonoBehaviour {
 		                        // full. With iMaxFuel 100 and 50 left, 2.74*50-137 gives 0, so the
 		                        // needle points straight up.
 		                        float foky=274f/atr.iMaxFuel;
-		                        float fokosazog=(float)atr.iCurrentFuel*foky-137f;
+		                        float fokosazog=atr.iCurrentFuel*foky-137f;
 		                        rotate.angle=fokosazog;
 		                        // Fuel rates are stored per minute. They are turned into a
 		                        // per-second amount here, and the higher gas rate is used while
@@ -1089,7 +1089,7 @@ public class GuiMain : MonoBehaviour {
 		gMain.MusicValue=GUI.HorizontalSlider(new Rect(18*aspectx, 30*aspecty, 289*aspectx, 46*aspecty), (float)gMain.MusicValue, 0.0f, 100.0f);
 		gMain.SoundFxValue=GUI.HorizontalSlider(new Rect(18*aspectx, 90*aspecty, 289*aspectx, 46*aspecty), (float)gMain.SoundFxValue, 0.0f, 100.0f);
 		if(gMain.bEnableAccelerator)
-			gMain.LowPassKernelWidthInSeconds=GUI.HorizontalSlider(new Rect(18*aspectx, 245*aspecty, 289f*aspectx, 46*aspecty), (float)gMain.LowPassKernelWidthInSeconds, 0.001f, 1.0f);
+			gMain.LowPassKernelWidthInSeconds=GUI.HorizontalSlider(new Rect(18*aspectx, 245*aspecty, 289f*aspectx, 46*aspecty), gMain.LowPassKernelWidthInSeconds, 0.001f, 1.0f);
   
 		gMain.HqTerrain=GUI.Toggle(new Rect(35*aspectx,120*aspecty,32,32),gMain.HqTerrain,string.Empty);
 		gMain.bEnableAccelerator=GUI.Toggle(new Rect(35*aspectx,160*aspecty,32,32),gMain.bEnableAccelerator,string.Empty);
@@ -1241,7 +1241,7 @@ public class GuiMain : MonoBehaviour {
 		// The amounts and bonus percentages shown are fixed text. They are not read from the
 		// products passed to DisplayIABData.
 		GUI.Label(new Rect(210*aspectx, 167*aspecty, 156*aspectx, 40*aspecty),"15,000");
-        string Coins1=string.Format("no bonus",new object[]{});
+        string Coins1="no bonus";
         GUI.BeginGroup(new Rect(210*aspectx, 197*aspecty, 156*aspectx, 72*aspecty));
         if(GUI.Button(new Rect(-35*aspectx,-444*aspecty, 1024*aspectx, 1024*aspecty), "",MenuGuiSkin.customStyles[1]))   
         {
@@ -2634,7 +2634,7 @@ public class GuiMain : MonoBehaviour {
 		// back into a DateTime for the level's time thresholds.
 		if(gMain.LevelHaulage[gMain.CurrentHaulageLevel].actRevardType==0)
 		{
-			int intValue=System.Convert.ToInt32(Mathf.CeilToInt((float)gMain.restSeconds));
+			int intValue=Mathf.CeilToInt((float)gMain.restSeconds);
             int sec=intValue%60;
             int min=(intValue/60)%60;
             int hour=((intValue/60)/60)%60;
