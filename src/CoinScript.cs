@@ -83,8 +83,7 @@ public class CoinScript : MonoBehaviour
 				mrenderer.enabled = false;
 			}
 			
-			string strEventVar = string.Format("practice_coin");
-			FlurryAndroid.logEvent(strEventVar,false);		
+			FlurryAndroid.logEvent("practice_coin",false);		
 		}
 	}
 

@@ -381,7 +381,6 @@ public class GameMain : MonoBehaviour
 
 	public void HandleFeaturedAps()
 	{
-		DateTime currTime = DateTime.Today;
 		bIsEnableFeaturedApp = false;
 		if (bAppInstalled)
 		{
@@ -1199,7 +1198,7 @@ public class GameMain : MonoBehaviour
 
 	void	Start () {
 		
-		GameObject bold = (GameObject)GameObject.Instantiate(Resources.Load("prefabs/Bonus01-coin", typeof(GameObject)), this.transform.position, Quaternion.identity);
+		GameObject.Instantiate(Resources.Load("prefabs/Bonus01-coin", typeof(GameObject)), this.transform.position, Quaternion.identity);
 		
 		
 		CarProperties carProperty;
@@ -1830,8 +1829,7 @@ public class GameMain : MonoBehaviour
 					}
 					
 					CameraAttacher cameraAttch1 = mainCam.GetComponent<CameraAttacher>();
-					GameObject gob = go;
-					cameraAttch1.target = gob.transform; 
+					cameraAttch1.target = go.transform; 
 					cameraAttch1.bEnableOffset = true;
 					cameraAttch1.distance = 9;
 					cameraAttch1.height = 8.5f;

@@ -925,7 +925,6 @@ public class GuiMain : MonoBehaviour {
 	    
 	    GUI.skin=MainMenuFont16;
 	    GUIStyle Gui=GUI.skin.GetStyle("Label");
-	    string SimpleText="Not enough coins";
 	    
 	    Gui.normal.textColor=new Color32(255,255,255,255);
 	    Gui.alignment=TextAnchor.MiddleCenter;
@@ -2761,7 +2760,6 @@ public class GuiMain : MonoBehaviour {
 		GUIStyle Gui=GUI.skin.GetStyle("Label");
 		Gui.normal.textColor=new Color32(255,255,255,255);
 		Gui.alignment=TextAnchor.MiddleCenter;
-			string lName=gMain.LevelHaulage[gMain.CurrentHaulageLevel].sLevelDesc;
 			GUI.Label(new Rect(15*aspectx,60*aspecty, 377*aspectx, 60*aspecty), "Would you like to restart this level?\nActual progress will lost!");
 		GUI.EndGroup();
 		GUI.skin=MainMenuFont26;
@@ -2808,7 +2806,6 @@ public class GuiMain : MonoBehaviour {
 		GUIStyle Gui=GUI.skin.GetStyle("Label");
 		Gui.normal.textColor=new Color32(255,255,255,255);
 		Gui.alignment=TextAnchor.MiddleCenter;
-			string lName=gMain.LevelHaulage[gMain.CurrentHaulageLevel].sLevelDesc;
 			GUI.Label(new Rect(15*aspectx,60*aspecty, 377*aspectx, 80*aspecty), "Unfortunately you've lost your cargo.\nYou must to deliver at least one item per cargo succesfully for finish this level!");
 		GUI.EndGroup();
 		GUI.skin=MainMenuFont26;
@@ -3175,8 +3172,6 @@ public class GuiMain : MonoBehaviour {
 	void ShowCreditlist()
 	{
 		
-		int ActLevelNumber=0;
-		int off1=-60;//Back gomb miatt
 		int off3=40;
 		GUI.BeginGroup(new Rect(230*aspectx, off3+163*aspecty, 397*aspectx, 207*aspecty));
 		GUI.Label(new Rect(0*aspectx,0*aspecty, 1024*aspectx, 1024*aspecty), "", MenuGuiSkin2.customStyles[0]);
