@@ -614,7 +614,7 @@ public class GuiMain : MonoBehaviour {
 		// unlock prompt. In both cases the other tiles are cleared so only one stays selected.
 		if(gMain.GameMode==GameMain.GAME_MODE_PLAY_LEVEL_SKILL_FULL)
 		{
-			if(iSSelectedLevel(ref selLevel,ref canUnlock))
+			if(isSelectedLevel(ref selLevel,ref canUnlock))
 			{
 				if(canUnlock)
 				{
@@ -639,7 +639,7 @@ public class GuiMain : MonoBehaviour {
 		}
 		if(gMain.GameMode==GameMain.GAME_MODE_PLAY_LEVEL_HAULAGE)
 		{
-			if(iSSelectedLevel(ref selLevel,ref canUnlock))
+			if(isSelectedLevel(ref selLevel,ref canUnlock))
 			{
 				if(canUnlock)
 				{
@@ -2344,7 +2344,7 @@ public class GuiMain : MonoBehaviour {
 	/// after the first, a click counts only when the level before it is already unlocked; otherwise
 	/// the click is ignored and false is returned.
 	/// </summary>
-	bool iSSelectedLevel(ref int selectedLevel,ref bool canUnlock)
+	bool isSelectedLevel(ref int selectedLevel,ref bool canUnlock)
 	{
 		if(gMain.GameMode==GameMain.GAME_MODE_PLAY_LEVEL_SKILL_FULL)
 		{
